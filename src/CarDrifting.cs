@@ -71,11 +71,11 @@ public class CarDrifting : MonoBehaviour {
 	}
 	
 	void Drifting() {
-		// This runs every frame, so InvokeRepeating is called again on each frame of a drift and
-		// stacks extra AddDriftPoint invokes.
+		// The repeat starts once per drift, so points grow by pointCoefficient a second.
 		if(carControllerScript.driftingNow)
 		{
-			InvokeRepeating("AddDriftPoint", 0.1f, 1f);
+			if(!IsInvoking("AddDriftPoint"))
+				InvokeRepeating("AddDriftPoint", 0.1f, 1f);
 		}
 		
 		else if(!carControllerScript.driftingNow)

@@ -66,9 +66,9 @@ public class CheckSettings : MonoBehaviour {
 	}
 	
 	void Start () {
-		// The screen size is saved while "FirstPlay" is not 1, so a full-size resolution can be
+		// The screen size is saved once, on first launch, so a full-size resolution can be
 		// restored after halving.
-		if(PlayerPrefs.GetInt("FirstPlay") != 1)
+		if(!PlayerPrefs.HasKey("ScreenWidth"))
 		{
 			PlayerPrefs.SetInt("ScreenWidth", Screen.width);
 			PlayerPrefs.SetInt("ScreenHeight", Screen.height);

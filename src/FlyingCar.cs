@@ -29,9 +29,9 @@ public class FlyingCar : MonoBehaviour {
 		
 		if(isFlying)
 		{
-			// Called every frame while flying, so the repeating invokes stack up much like in
-			// CarDrifting.
-			InvokeRepeating("AddFlyPoints", 0.1f, 1f);
+			// Started once per flight, so points grow by flyCofficient a second.
+			if(!IsInvoking("AddFlyPoints"))
+				InvokeRepeating("AddFlyPoints", 0.1f, 1f);
 		} else {
 			flyPoint = 0;
 			CancelInvoke();

@@ -18,10 +18,10 @@ public class GameModeController : MonoBehaviour {
 
 	void Start () {
 		playerCar = GameObject.FindGameObjectWithTag ("Player");
-		if (Application.loadedLevelName == "City With Traffic") {
+		if (Application.loadedLevelName == "City With Traffic" || Application.loadedLevelName == "City2 With Traffic") {
 			// The traffic spawner is looked up under the player car, so it must be a child of it.
 			playerCar.GetComponentInChildren<TSTrafficSpawner> ().gameObject.SetActive (true);
-		} else if (Application.loadedLevelName == "City") {
+		} else if (Application.loadedLevelName == "City" || Application.loadedLevelName == "City2") {
 			playerCar.GetComponentInChildren<TSTrafficSpawner>().gameObject.SetActive(false);
 		}
 	}

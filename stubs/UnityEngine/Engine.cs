@@ -80,6 +80,8 @@ namespace UnityEngine
 			return c;
 		}
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>()
 		{
 			T found = GetComponent<T>();
