@@ -75,9 +75,7 @@ static class Scenes
 
 		GameObject options = Make("optionsMenu", canvas);
 		Texts(options, "settingsText languageText soundText controlsText gearText onText offText graphicText lowText mediumText highText unitsText KMHChangerText");
-		Texts(Press("tiltControl", options).gameObject, "tiltControlText");
-		Texts(Press("steeringWheelControl", options).gameObject, "steeringWheelControlText");
-		Texts(Press("buttonControl", options).gameObject, "buttonsControlText");
+		ControlButtons(options);
 		Texts(Make("infoMenu", canvas), "aboutUsText");
 		Texts(Make("gameModeMenu", canvas, null, false), "checkPointModeText freeModeText trafficModeText driftModeText");
 		Texts(Make("mapSelectMenu", canvas, null, false), "city1 city2");
@@ -155,9 +153,7 @@ static class Scenes
 		GameObject pause = Make("pauseCanvas", canvas, null, false);
 		pause.AddComponent<Canvas>();
 		Texts(pause, "gamePausedText resumeTest restartText returnToMenuText languageText creditsText controlsText rateUsText");
-		Texts(Press("tiltControl", pause).gameObject, "tiltControlText");
-		Texts(Press("steeringWheelControl", pause).gameObject, "steeringWheelControlText");
-		Texts(Press("buttonControl", pause).gameObject, "buttonsControlText");
+		ControlButtons(pause);
 		GameObject results = Make("gameOverCanvas", canvas, null, arena);
 		results.AddComponent<Canvas>();
 		Texts(results, "scoreText totalScoreText moneyEarnedText earnedMoneyText highScoreText");
@@ -225,6 +221,13 @@ static class Scenes
 		GameObject g = Make(name, parent);
 		g.AddComponent<Image>();
 		return g.AddComponent<Button>();
+	}
+	// The three steering choices of the settings and pause panels, with their labels.
+	static void ControlButtons(GameObject panel)
+	{
+		Texts(Press("tiltControl", panel).gameObject, "tiltControlText");
+		Texts(Press("steeringWheelControl", panel).gameObject, "steeringWheelControlText");
+		Texts(Press("buttonControl", panel).gameObject, "buttonsControlText");
 	}
 	static GameObject Spot(string name, float x, float y, float z)
 	{
