@@ -1,6 +1,7 @@
 // The start: plays the engine's part. It builds each scene in code (Scenes.cs), loads "Loading",
 // then runs the typed commands below, one a line, until "quit" or the end of input.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -76,7 +77,7 @@ public static class Game
 			target = Value(holder, step);
 		}
 		MethodInfo method = null;
-		foreach (object candidate in new[] { target }.Concat(target is GameObject g ? g.GetComponents<Component>() : new Component[0]))
+		foreach (object candidate in WithComponents(target))
 		{
 			method = candidate.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == names[^1] && m.GetParameters().Length == parts.Length - 1);
 			if (method != null) { target = candidate; break; }
@@ -133,7 +134,7 @@ public static class Game
 
 	static MemberInfo Member(object owner, string name, out object holder)
 	{
-		foreach (object candidate in new[] { owner }.Concat(owner is GameObject g ? g.GetComponents<Component>() : new Component[0]))
+		foreach (object candidate in WithComponents(owner))
 			for (Type t = candidate.GetType(); t != null; t = t.BaseType)
 			{
 				MemberInfo m = (MemberInfo)t.GetField(name, Members | BindingFlags.DeclaredOnly) ?? t.GetProperty(name, Members | BindingFlags.DeclaredOnly);
@@ -141,6 +142,9 @@ public static class Game
 			}
 		throw new Exception("no member " + name);
 	}
+
+	// An object, then, for a GameObject, its components: where a button's method or a member is looked for.
+	static IEnumerable<object> WithComponents(object owner) { return new[] { owner }.Concat(owner is GameObject g ? g.GetComponents<Component>() : new Component[0]); }
 
 	static object Value(object owner, MemberInfo member) { return member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner); }
 

@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object obj) { Engine.Root(obj as GameObject ?? ((Component)obj).gameObject).kept = true; }
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			return Engine.Active<T>().FirstOrDefault();
 		}
 	}
 
@@ -205,7 +205,7 @@ namespace UnityEngine
 			frame++;
 			keysDown = keysNext; keysNext = new HashSet<KeyCode>();
 			time += Time.deltaTime;
-			List<MonoBehaviour> running = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> running = Active<MonoBehaviour>();
 			foreach (MonoBehaviour m in running)
 				if (!m.started && Runs(m)) { m.started = true; Send(m, "Start"); }
 			foreach (MonoBehaviour m in running)
@@ -235,6 +235,9 @@ namespace UnityEngine
 			doomed.Clear();
 		}
 
+		/// <summary>The components of type T on active objects, in creation order.</summary>
+		internal static List<T> Active<T>() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList(); }
+
 		static bool Runs(MonoBehaviour m) { return !m.destroyed && m.enabled && m.gameObject.activeInHierarchy; }
 
 		/// <summary>Unloads all but the kept objects, builds the scene, wakes it and sends OnLevelWasLoaded.</summary>
@@ -250,13 +253,13 @@ namespace UnityEngine
 			foreach (GameObject g in objects.Skip(first).ToList())
 				if (g.activeInHierarchy) Live(g, true);
 			int level = scenes.Keys.ToList().IndexOf(scene);
-			foreach (MonoBehaviour m in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour m in Active<MonoBehaviour>())
 				Send(m, "OnLevelWasLoaded", level);
 		}
 
 		public static void Quit()
 		{
-			foreach (MonoBehaviour m in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour m in Active<MonoBehaviour>())
 				Send(m, "OnApplicationQuit");
 		}
 

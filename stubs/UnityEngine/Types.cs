@@ -102,7 +102,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -172,7 +171,7 @@ namespace UnityEngine
 	public class Sprite : Object { }
 	public class Material : Object { public Color color = Color.white; }
 	public class Collider : Component { }
-	public class Collision { public GameObject gameObject; }
+	public class Collision { }
 	public class Animator : Behaviour { }
 
 	public class Animation : Behaviour
@@ -204,7 +203,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		readonly Task<string> request;
-		public string text, error;
+		public string error;
 
 		public WWW(string url)
 		{
@@ -221,7 +220,7 @@ namespace UnityEngine
 
 		internal void Finish()
 		{
-			try { text = request.Result; }
+			try { request.Wait(); }
 			catch (AggregateException e) { error = e.InnerException.Message; }
 		}
 	}
