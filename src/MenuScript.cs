@@ -711,7 +711,7 @@ public class MenuScript : MonoBehaviour
 				smokeOn = false;
 			}
 
-			customizeMenu.SetActive (false);
+			customizeMenu.SetActive (customizeOn);
 		}
 		// Checked even after the garage or customize step, so one Back can also close an info or
 		// options panel.

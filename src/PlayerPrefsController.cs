@@ -43,7 +43,7 @@ public class PlayerPrefsController : MonoBehaviour {
 
 			for (int i = 0; i < currentCar; i++)
 			{
-				PlayerPrefs.SetInt ("Car" + currentCar.ToString(), 0);
+				PlayerPrefs.SetInt ("Car" + i.ToString(), 0);
 			}
 
 			// Cars 0 and 1 start owned, with car 0 selected and 1000 money.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Seven-day reward streak kept in PlayerPrefs as NumberOfDays and LastGiftDateTime. daysCounter
@@ -266,9 +267,9 @@ public class dailyRewardSystem : MonoBehaviour {
 		
 		PlayerPrefs.SetInt("NumberOfDays", daysCounter);
 		
-		// Stored as a long date string without the time, and LoadDate parses it back with
-		// DateTime.Parse. Only the calendar day is kept for the comparison.
-		PlayerPrefs.SetString("LastGiftDateTime", lastGiftDateTime.ToLongDateString());
+		// Stored as an invariant long date string without the time, so a change of device language
+		// or region still reads it back. Only the calendar day is kept for the comparison.
+		PlayerPrefs.SetString("LastGiftDateTime", lastGiftDateTime.ToString("D", CultureInfo.InvariantCulture));
 		
 	}
 	
@@ -278,7 +279,10 @@ public class dailyRewardSystem : MonoBehaviour {
 		
 		if (PlayerPrefs.HasKey("LastGiftDateTime")){
 			
-			lastGiftDateTime = DateTime.Parse(PlayerPrefs.GetString("LastGiftDateTime"));
+			// A date saved in the device's own format by an earlier version is read in that format;
+			// one that neither format reads keeps the default, as with no saved date.
+			if(!DateTime.TryParse(PlayerPrefs.GetString("LastGiftDateTime"), CultureInfo.InvariantCulture, DateTimeStyles.None, out lastGiftDateTime))
+				DateTime.TryParse(PlayerPrefs.GetString("LastGiftDateTime"), out lastGiftDateTime);
 			
 		}
 	}

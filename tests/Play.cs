@@ -68,7 +68,7 @@ public class Play : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
-		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Assert.DoesNotContain("Exception", All);
 		Assert.DoesNotContain("command failed", All);
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,17 @@ public class RewardTests
 		Assert.Equal("RECEIVED False", play.Get("rewardText.text") + " " + play.Get("rewardButton.interactable"));
 		Assert.Equal(1, PlayerPrefs.GetInt("NumberOfDays"));
 		Assert.Equal(DateTime.Now.ToLongDateString(), PlayerPrefs.GetString("LastGiftDateTime"));
+	}
+
+	[Fact]
+	public void ClaimedDayIsReadAfterTheRegionChanges()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		using Play play = Play.Garage();
+		play.Run("call dailyRewardSystem.GetGift 1000");
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
+		play.Relaunch();
+		Assert.Equal("False 1", play.Get("dailyRewardSystem.canUserGetGift") + " " + play.Get("dailyRewardSystem.daysCounter"));
 	}
 
 	[Theory]
