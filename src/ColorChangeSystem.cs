@@ -95,8 +95,7 @@ public class ColorChangeSystem : MonoBehaviour {
 				RCC_Customization.SetSmokeColor(script.cars[script.currentCar].GetComponent<RCC_CarControllerV3>(), 0, c);
 			}
 		} else {
-			int a = script.currentCar;
-			materials[a].color = c;
+			materials[script.currentCar].color = c;
 		}
 	}
 }
