@@ -30,8 +30,6 @@ public class Unityads : MonoBehaviour {
         // An empty zone id becomes null so Show uses the default placement.
         if (string.IsNullOrEmpty(zoneId)) zoneId = null;
 
-        string showOptionsButtonLabel = Advertisement.IsReady(zoneId) ? "Show Ad" : "Waiting...";
-
         ShowOptions options = new ShowOptions();
         options.resultCallback = HandleShowResult;
 
