@@ -42,7 +42,7 @@ public class GameOverMenu : MonoBehaviour {
 				gameOverCanvas.gameObject.SetActive(true);
 			}
 			totalScoreText.text = Mathf.CeilToInt(driftingScript.totalDriftPoint).ToString();
-			earnedMoneyText.text = Mathf.CeilToInt(driftingScript.earnedMoney).ToString();
+			earnedMoneyText.text = driftingScript.earnedMoney.ToString();
 			SetHighScore();
 			highScoreText.text = highScore.ToString();
 		} else if (!isGameOver && !isPauseOn) {

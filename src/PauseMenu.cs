@@ -126,8 +126,7 @@ public class PauseMenu : MonoBehaviour
 		Time.timeScale = 1;
 		if(Application.loadedLevelName == "DriftArena" && isGameOver == true)
 		{
-			// CeilToInt rounds earnings up, e.g. 12.2 becomes 13.
-			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + (Mathf.CeilToInt(driftingScript.earnedMoney)));
+			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + driftingScript.earnedMoney);
 		}
 		loadingScreen.SetActive(true);
 		pauseOn = false;
@@ -139,7 +138,7 @@ public class PauseMenu : MonoBehaviour
 		Time.timeScale = 1;
 		if(Application.loadedLevelName == "DriftArena" && isGameOver == true)
 		{
-			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + (Mathf.CeilToInt(driftingScript.earnedMoney)));
+			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + driftingScript.earnedMoney);
 		}
 		loadingScreen.SetActive(true);
 		pauseOn = false;
